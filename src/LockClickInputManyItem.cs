@@ -1,0 +1,9 @@
+/*
+ * Holds the text one keypad button adds, which LockClickInputMany reads.
+ */
+using UnityEngine;
+
+public class LockClickInputManyItem : MonoBehaviour
+{
+    public string str;
+}

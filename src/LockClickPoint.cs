@@ -1,0 +1,8 @@
+using UnityEngine;
+using TMPro;
+using Ease;
+public class LockClickPoint :MonoBehaviour
+{
+    public int[] NextIndex;
+        
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LockMoveWoodItem : MonoBehaviour
+{
+    public int m_key;
+}
