@@ -15,5 +15,7 @@ public enum LocalBannerType
 {
     Image,
     Url,
-    Sur
+    Sur,
+    Banner,
+    CubeBanner
 }

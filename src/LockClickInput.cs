@@ -36,7 +36,7 @@ public class LockClickInput : LockBase
         m_Text.text = m_CorrectKeys;
     }
 
-    public virtual void Btn_TriggerClick(LockClickInputItem trigger)
+    public virtual void Btn_TriggerClick(LockClickInputManyItem trigger)
     {
         if (m_CorrectKeys.Length < m_maxKey)
         {

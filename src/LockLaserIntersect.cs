@@ -40,7 +40,7 @@ public class LockLaserIntersect : LockBase
         for (int i = 0; i < 7; i++)
         {
             m_Triggers[i].rectTransform.anchoredPosition = 
-                m_Triggers[i].GetComponent<LockJigsawDragItem>().m_TargetPos;
+                m_Triggers[i].GetComponent<LockIntersectItem>().m_TargetPos;
         }
     }
 

@@ -1,0 +1,6 @@
+/*
+ * Marks a view that shows banners.
+ */
+public interface IBanner
+{
+}

@@ -1,0 +1,7 @@
+/*
+ * Receives the Mediator notifications that it was added for, with their payload.
+ */
+public interface IListener
+{
+    void OnNotify(string notify, object args);
+}

@@ -1,0 +1,6 @@
+/*
+ * Marks a view that pops up over the others.
+ */
+public interface IPopUps
+{
+}
