@@ -27,4 +27,12 @@ public class NpcManager
         // Each call replaces the whole list.
         allNpc = JsonFile.ReadFromFile<JsonList<Npc>>("Text/", "npcInfo").ToList();
     }
+
+    /// <summary>
+    /// Null when no character has that id.
+    /// </summary>
+    public Npc GetNpc(int id)
+    {
+        return allNpc.Find((obj) => { return obj.id == id; });
+    }
 }
