@@ -17,15 +17,20 @@ public abstract class SceneTest
 {
     protected SceneTest()
     {
-        foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
-        {
-            UnityEngine.Object.Destroy(root);
-        }
+        Scene.Clear();
     }
 }
 
 public static class Scene
 {
+    public static void Clear()
+    {
+        foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
+        {
+            UnityEngine.Object.Destroy(root);
+        }
+    }
+
     public static GameObject Make(string name, Transform parent = null, bool active = true, params Type[] components)
     {
         GameObject obj = new GameObject(name);
