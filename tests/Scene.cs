@@ -33,14 +33,7 @@ public static class Scene
 
     public static GameObject Make(string name, Transform parent = null, bool active = true, params Type[] components)
     {
-        GameObject obj = new GameObject(name);
-        obj.SetActive(active);
-        obj.transform.SetParent(parent);
-        foreach (Type type in components)
-        {
-            obj.AddComponent(type);
-        }
-        return obj;
+        return FirstScene.Make(name, parent, active, components);
     }
 
     /// <summary>

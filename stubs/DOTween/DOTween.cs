@@ -161,23 +161,13 @@ namespace DG.Tweening
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)
         {
             float start = target.localPosition.x;
-            return new Tweener(target, duration, t =>
-            {
-                Vector3 position = target.localPosition;
-                position.x = Lerp(start, endValue, t);
-                target.localPosition = position;
-            });
+            return new Tweener(target, duration, t => target.localPosition = new Vector3(Lerp(start, endValue, t), target.localPosition.y, target.localPosition.z));
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
             float start = target.localPosition.y;
-            return new Tweener(target, duration, t =>
-            {
-                Vector3 position = target.localPosition;
-                position.y = Lerp(start, endValue, t);
-                target.localPosition = position;
-            });
+            return new Tweener(target, duration, t => target.localPosition = new Vector3(target.localPosition.x, Lerp(start, endValue, t), target.localPosition.z));
         }
 
         /// <summary>
