@@ -24,18 +24,11 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Destroys a GameObject with its children, or removes one component.
+        /// Destroys a GameObject with its children.
         /// </summary>
-        public static void Destroy(Object obj)
+        public static void Destroy(GameObject obj)
         {
-            if (obj is GameObject gameObject)
-            {
-                gameObject.DestroyTree();
-            }
-            else if (obj is Component component && !(component is Transform))
-            {
-                component.gameObject.RemoveComponent(component);
-            }
+            obj.DestroyTree();
         }
 
         // A destroyed object compares equal to null, as in the engine.
@@ -162,16 +155,6 @@ namespace UnityEngine
             return component;
         }
 
-        internal void RemoveComponent(Component component)
-        {
-            if (component is Behaviour behaviour)
-            {
-                behaviour.Kill(activeInHierarchy);
-            }
-            m_Components.Remove(component);
-            component.m_Destroyed = true;
-        }
-
         internal void DestroyTree()
         {
             if (m_Destroyed)
@@ -209,16 +192,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return m_Components.OfType<T>().ToArray();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentsInChildren<T>().FirstOrDefault();
         }
 
         /// <summary>
@@ -309,19 +282,9 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return gameObject.GetComponentInChildren<T>();
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return gameObject.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public void SendMessage(string methodName, object value = null)
-        {
-            gameObject.SendMessage(methodName, value);
         }
     }
 
@@ -344,11 +307,7 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
 
-        public Transform parent
-        {
-            get { return m_Parent; }
-            set { SetParent(value); }
-        }
+        public Transform parent => m_Parent;
 
         public Vector3 position
         {
