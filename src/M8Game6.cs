@@ -38,11 +38,14 @@ public class M8Game6 : LockBase
         }
     }
 
+    /// <summary>
+    /// A piece takes at least its own cell, as in LockKlotskiBase.
+    /// </summary>
     void Mark(Game6Item Item, Game6Item value)
     {
-        for (int x = 0; x < Item.m_SizeX; x++)
+        for (int x = 0; x < Mathf.Max(Item.m_SizeX, 1); x++)
         {
-            for (int y = 0; y < Item.m_SizeY; y++)
+            for (int y = 0; y < Mathf.Max(Item.m_SizeY, 1); y++)
             {
                 m_CheckBoard[Item.m_PosX + x, Item.m_PosY + y] = value;
             }
@@ -59,9 +62,9 @@ public class M8Game6 : LockBase
         {
             int left = Item.m_PosX + dx * (steps + 1);
             int top = Item.m_PosY + dy * (steps + 1);
-            for (int x = left; x < left + Item.m_SizeX; x++)
+            for (int x = left; x < left + Mathf.Max(Item.m_SizeX, 1); x++)
             {
-                for (int y = top; y < top + Item.m_SizeY; y++)
+                for (int y = top; y < top + Mathf.Max(Item.m_SizeY, 1); y++)
                 {
                     if (x < 0 || y < 0 || x >= m_SizeX || y >= m_SizeY || (m_CheckBoard[x, y] != null && m_CheckBoard[x, y] != Item))
                     {
