@@ -8,11 +8,6 @@ using Xunit;
 
 public class LockBoardTests : SceneTest
 {
-    static Image[] Images(int count, Transform parent = null)
-    {
-        return Enumerable.Range(0, count).Select(i => Scene.Make("image" + i, parent, true, typeof(Image)).GetComponent<Image>()).ToArray();
-    }
-
     static LockClickPoint[] Points(params string[] next)
     {
         return next.Select(digits =>
@@ -27,7 +22,7 @@ public class LockBoardTests : SceneTest
     public void LockMozeBase_StepsEachBarRoundItsPlacesAndOpensOnTheKey()
     {
         LockMozeBase lockBase = Scene.Inactive<LockMozeBase>(2);
-        RectTransform[] bars = Images(2).Select(i => i.rectTransform).ToArray();
+        RectTransform[] bars = Scene.Many<Image>(2).Select(i => i.rectTransform).ToArray();
         bars[1].anchoredPosition = new Vector2(0, 50);
         lockBase.m_MoveTrans = bars;
         lockBase.m_MaxKey = 3;
@@ -50,7 +45,7 @@ public class LockBoardTests : SceneTest
     public void LockMoveWood_MovesTopPiecesBetweenPegsAndOpensWhenTheKeyIsStacked()
     {
         LockMoveWood lockBase = Scene.Inactive<LockMoveWood>(3);
-        lockBase.m_SonVerital = Images(3).Select(i => i.transform).ToArray();
+        lockBase.m_SonVerital = Scene.Many<Image>(3).Select(i => i.transform).ToArray();
         for (int key = 1; key <= 2; key++)
         {
             Scene.Make("piece", lockBase.m_Triggers[0].transform, true, typeof(Image), typeof(LockMoveWoodItem)).GetComponent<LockMoveWoodItem>().m_key = key;
@@ -86,7 +81,7 @@ public class LockBoardTests : SceneTest
         lockBase.board = Scene.Make("board");
         lockBase.horleft = Scene.Make("left", lockBase.board.transform).transform;
         lockBase.horright = Scene.Make("right", lockBase.board.transform).transform;
-        Transform[] resets = Images(6).Select(i => i.transform).ToArray();
+        Transform[] resets = Scene.Many<Image>(6).Select(i => i.transform).ToArray();
         resets[0].position = new Vector3(5, 6, 0);
         resets[0].localEulerAngles = new Vector3(0, 0, 30);
         (lockBase.reseto, lockBase.resetc, lockBase.resetg) = (resets[0], resets[1], resets[2]);
@@ -156,7 +151,7 @@ public class LockBoardTests : SceneTest
     public void LockClickExangeLine_SwapsLineEndsAndOpensWhenEveryColourMeetsItsSlot()
     {
         LockClickExangeLine lockBase = Scene.Inactive<LockClickExangeLine>(5);
-        Image[][] lines = Enumerable.Range(0, 5).Select(c => Images(5)).ToArray();
+        Image[][] lines = Enumerable.Range(0, 5).Select(c => Scene.Many<Image>(5)).ToArray();
         (lockBase.red, lockBase.blue, lockBase.orange) = (lines[0], lines[1], lines[2]);
         (lockBase.green, lockBase.yellow) = (lines[3], lines[4]);
         lockBase.TrueKey = new[] { 0, 1, 2, 3, 4 };
@@ -204,7 +199,7 @@ public class LockBoardTests : SceneTest
     public void LockClickChessBoard_StartsOnlyFromTheKnightAndOpensOnTheKey()
     {
         LockClickChessBoard lockBase = Scene.Inactive<LockClickChessBoard>(3);
-        lockBase.chessImages = Images(3);
+        lockBase.chessImages = Scene.Many<Image>(3);
         lockBase.chessSprites = new[] { new Sprite(), new Sprite() };
         lockBase.m_key = new[] { 2, 0, 1 };
         lockBase.m_Truekey = new[] { 2, 1, 0 };
@@ -225,7 +220,7 @@ public class LockBoardTests : SceneTest
     public void LockClickDrawLine_DrawsEachLineOnceAlongNextPointsAndOpensWhenAllAreDrawn()
     {
         LockClickDrawLine lockBase = Scene.Inactive<LockClickDrawLine>(10);
-        lockBase.m_Images = Images(16);
+        lockBase.m_Images = Scene.Many<Image>(16);
         foreach (Image line in lockBase.m_Images)
         {
             line.color = new Color(1, 1, 1, 0);
@@ -252,7 +247,7 @@ public class LockBoardTests : SceneTest
     public void LockClickCelestialGlobe_StepsBothRingsWithinSixAndOpensOnTheKey()
     {
         LockClickCelestialGlobe lockBase = Scene.Inactive<LockClickCelestialGlobe>(4);
-        (lockBase.Virectal, lockBase.Horizontal) = (Images(1)[0].transform, Images(1)[0].transform);
+        (lockBase.Virectal, lockBase.Horizontal) = (Scene.Many<Image>(1)[0].transform, Scene.Many<Image>(1)[0].transform);
         lockBase.m_TrueKey = new[] { 2, -1 };
         Scene.Activate(lockBase);
 

@@ -43,7 +43,7 @@ public class LockClickTests : SceneTest
         LockClickBase1 lockBase = Scene.Inactive<LockClickBase1>(5);
         lockBase.m_Key = "31204";
         lockBase.m_Sprites = Enumerable.Range(0, 5).Select(i => new Sprite()).ToArray();
-        lockBase.Screen = Many<Image>(1)[0];
+        lockBase.Screen = Scene.Many<Image>(1)[0];
         Scene.Activate(lockBase);
 
         Scene.Tap(lockBase, 3, 1);
@@ -62,7 +62,7 @@ public class LockClickTests : SceneTest
         LockClickInput Keypad()
         {
             LockClickInput lockInput = Keys<LockClickInput>("a", "B", "3", "d");
-            lockInput.m_Text = Many<Text>(1)[0];
+            lockInput.m_Text = Scene.Many<Text>(1)[0];
             lockInput.m_Key = "Ab3D";
             foreach (Image key in lockInput.m_Triggers)
             {
@@ -87,11 +87,11 @@ public class LockClickTests : SceneTest
     public void LockClickInputMany_OpensOnTheLastCodeOnlyAfterTheOtherTwo()
     {
         LockClickInputMany lockMany = Keys<LockClickInputMany>("1", "2", "3", "backspace", "delete");
-        lockMany.m_Text = Many<Text>(1)[0];
+        lockMany.m_Text = Scene.Many<Text>(1)[0];
         lockMany.m_Key = new[] { "12", "23", "321" };
-        lockMany.open = Objects(2, false);
-        lockMany.m_Part = Many<PartManager>(1)[0];
-        lockMany.m_Part.m_PartView = Many<BaseView>(1)[0];
+        lockMany.open = Scene.Objects(2, false);
+        lockMany.m_Part = Scene.Many<PartManager>(1)[0];
+        lockMany.m_Part.m_PartView = Scene.Many<BaseView>(1)[0];
         Scene.Activate(lockMany);
 
         Scene.Tap(lockMany, 2, 1, 0);
@@ -150,7 +150,7 @@ public class LockClickTests : SceneTest
     {
         LockClickOrderLIne lockLine = Scene.Inactive<LockClickOrderLIne>(17);
         lockLine.m_Key = new List<int> { 5, 6, 7, 4, 12, 16 };
-        lockLine.LineImage = Many<Image>(6);
+        lockLine.LineImage = Scene.Many<Image>(6);
         Array.ForEach(lockLine.LineImage, line => line.color = new Color(1, 1, 1, 0));
         lockLine.skipButton = Scene.Make("skip");
         Scene.Activate(lockLine);
@@ -176,8 +176,8 @@ public class LockClickTests : SceneTest
         lockMany.m_Key = "01";
         lockMany.m_Key1 = "10";
         lockMany.m_Key2 = "11";
-        lockMany.active = Objects(5, false);
-        lockMany.inactive = Objects(3, true);
+        lockMany.active = Scene.Objects(5, false);
+        lockMany.inactive = Scene.Objects(3, true);
         Scene.Activate(lockMany);
 
         Scene.Tap(lockMany, 0, 1);
@@ -201,8 +201,8 @@ public class LockClickTests : SceneTest
     {
         LockClickMClick lockM = Scene.Inactive<LockClickMClick>(2);
         lockM.m_Key = new[] { "01", "10", "11" };
-        lockM.light = Many<Image>(2);
-        lockM.doPlay = Many<DOTweenAnimation>(3);
+        lockM.light = Scene.Many<Image>(2);
+        lockM.doPlay = Scene.Many<DOTweenAnimation>(3);
         Scene.Activate(lockM);
 
         Scene.Tap(lockM, 0, 1);
@@ -241,7 +241,7 @@ public class LockClickTests : SceneTest
     {
         LockClickPiano piano = Scene.Inactive<LockClickPiano>(3);
         piano.m_TrueKey = new[] { 2, 0, 1 };
-        piano.m_KeyDownImage = Many<Image>(2);
+        piano.m_KeyDownImage = Scene.Many<Image>(2);
         Array.ForEach(piano.m_KeyDownImage, image => image.enabled = false);
         Scene.Activate(piano);
 
@@ -260,7 +260,7 @@ public class LockClickTests : SceneTest
     {
         LockClickStar star = Scene.Inactive<LockClickStar>(5);
         star.SpriteFrames = Enumerable.Range(0, 5).Select(i => new Sprite()).ToArray();
-        star.change = Many<Image>(1)[0];
+        star.change = Scene.Many<Image>(1)[0];
         star.startBtn = Scene.Trigger(star.transform, "start");
         star.startBtn.GetComponent<Button>().onClick.AddListener(star.StarGameInit);
         Scene.Activate(star);
@@ -281,9 +281,9 @@ public class LockClickTests : SceneTest
     public void LockClickBonus_OpensAfterThreeRightSumsAndShowsWrongOnAWrongOneOrTheTimeOut()
     {
         LockClickBonus bonus = Scene.Inactive<LockClickBonus>(7);
-        bonus.time = Many<Text>(1)[0];
-        bonus.m_Texts = Many<Text>(3);
-        bonus.m_clickTexts = Many<Text>(7);
+        bonus.time = Scene.Many<Text>(1)[0];
+        bonus.m_Texts = Scene.Many<Text>(3);
+        bonus.m_clickTexts = Scene.Many<Text>(7);
         bonus.select = Scene.Make("select", null, false);
         bonus.wrong = Scene.Make("wrong", null, false);
         Scene.Activate(bonus);
@@ -332,16 +332,6 @@ public class LockClickTests : SceneTest
         Assert.False(Scene.IsOpen(lockSwitch));
         Play(lockSwitch, 1);
         Assert.True(Scene.IsOpen(lockSwitch));
-    }
-
-    static GameObject[] Objects(int count, bool active)
-    {
-        return Enumerable.Range(0, count).Select(i => Scene.Make("object" + i, null, active)).ToArray();
-    }
-
-    static T[] Many<T>(int count) where T : Component
-    {
-        return Objects(count, true).Select(obj => obj.AddComponent<T>()).ToArray();
     }
 
     /// <summary>

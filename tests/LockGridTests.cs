@@ -8,33 +8,23 @@ using Xunit;
 
 public class LockGridTests : SceneTest
 {
-    static Image[] Images(int count)
-    {
-        return Enumerable.Range(0, count).Select(i => Scene.Make("image" + i, null, true, typeof(Image)).GetComponent<Image>()).ToArray();
-    }
-
-    static GameObject[] Objects(int count)
-    {
-        return Enumerable.Range(0, count).Select(i => Scene.Make("object" + i)).ToArray();
-    }
-
     [Fact]
     public void LockLaser_OpensWhenEveryMirrorIsTurnedToTheKey()
     {
         LockLaser lockBase = Scene.Inactive<LockLaser>(8);
-        lockBase.m_Trigger00 = Images(2);
-        lockBase.m_Trigger00Line = Images(4);
-        lockBase.m_Trigger01 = Images(4);
-        lockBase.m_Trigger01Line = Images(5);
-        lockBase.m_Trigger02 = Objects(2);
-        lockBase.m_Trigger10 = Images(3);
-        lockBase.m_Trigger10Line = Images(8);
-        lockBase.m_Trigger20 = Images(2);
-        lockBase.m_Trigger20Line = Images(4);
-        lockBase.m_Trigger21 = Images(4);
-        lockBase.m_Trigger21Line = Images(5);
-        lockBase.m_Trigger22 = Objects(2);
-        lockBase.Light = Images(4);
+        lockBase.m_Trigger00 = Scene.Many<Image>(2);
+        lockBase.m_Trigger00Line = Scene.Many<Image>(4);
+        lockBase.m_Trigger01 = Scene.Many<Image>(4);
+        lockBase.m_Trigger01Line = Scene.Many<Image>(5);
+        lockBase.m_Trigger02 = Scene.Objects(2);
+        lockBase.m_Trigger10 = Scene.Many<Image>(3);
+        lockBase.m_Trigger10Line = Scene.Many<Image>(8);
+        lockBase.m_Trigger20 = Scene.Many<Image>(2);
+        lockBase.m_Trigger20Line = Scene.Many<Image>(4);
+        lockBase.m_Trigger21 = Scene.Many<Image>(4);
+        lockBase.m_Trigger21Line = Scene.Many<Image>(5);
+        lockBase.m_Trigger22 = Scene.Objects(2);
+        lockBase.Light = Scene.Many<Image>(4);
         lockBase.m_Key = new int[8];
         lockBase.m_TrueKey = new[] { 1, 1, 0, 1, 3, 1, 0, 1 };
         Scene.Activate(lockBase);
@@ -154,7 +144,7 @@ public class LockGridTests : SceneTest
         lockBase.m_Distance = new Vector2(100, 50);
         lockBase.m_MyKey = new[] { 1, 2, 0, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
         lockBase.m_Key = new[] { 0, 1, 2, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
-        lockBase.m_lightImage = Images(9);
+        lockBase.m_lightImage = Scene.Many<Image>(9);
         lockBase.m_lightImage[3].color = new Color(1, 1, 1, 0);
         Scene.Activate(lockBase);
         Assert.Equal(1f, lockBase.m_lightImage[3].color.a);
@@ -176,13 +166,13 @@ public class LockGridTests : SceneTest
     public void LockMozeCirleItem_ReachingTheExitClosesThePartAndShowsTheObjectsLater()
     {
         PartManager part = Scene.Make("part", null, false).AddComponent<PartManager>();
-        part.m_Parts = Objects(1);
+        part.m_Parts = Scene.Objects(1);
         part.m_PartView = Scene.Make("partView", null, true, typeof(BaseView)).GetComponent<BaseView>();
         Scene.Activate(part);
         LockMozeCirleItem ball = Scene.Make("ball", null, false).AddComponent<LockMozeCirleItem>();
         ball.m_Part = part;
         ball.m_ObjectAppear = new[] { Scene.Make("appear", null, false) };
-        ball.m_ObjectDisappear = Objects(1);
+        ball.m_ObjectDisappear = Scene.Objects(1);
         Scene.Activate(ball);
         GameObject wall = Scene.Make("wall");
         GameObject exit = Scene.Make("exit");

@@ -3,6 +3,7 @@
  * fields set, then activated) and plays them as a player would: taps, drags and frames.
  */
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -34,6 +35,19 @@ public static class Scene
     public static GameObject Make(string name, Transform parent = null, bool active = true, params Type[] components)
     {
         return FirstScene.Make(name, parent, active, components);
+    }
+
+    public static GameObject[] Objects(int count, bool active = true)
+    {
+        return Enumerable.Range(0, count).Select(i => Make("object" + i, null, active)).ToArray();
+    }
+
+    /// <summary>
+    /// count new active objects, each holding a T.
+    /// </summary>
+    public static T[] Many<T>(int count) where T : Component
+    {
+        return Objects(count).Select(obj => obj.AddComponent<T>()).ToArray();
     }
 
     /// <summary>
