@@ -144,9 +144,12 @@ namespace UnityEngine
             component.gameObject = this;
             Serializer.FillFields(component, 0);
             m_Components.Add(component);
+            if (component is MonoBehaviour script)
+            {
+                MonoBehaviour.s_All.Add(script);
+            }
             if (component is Behaviour behaviour)
             {
-                behaviour.Register();
                 if (activeInHierarchy)
                 {
                     behaviour.Activate();
@@ -457,10 +460,6 @@ namespace UnityEngine
 
         public bool isActiveAndEnabled => m_Enabled && !m_Destroyed && gameObject.activeInHierarchy;
 
-        internal virtual void Register()
-        {
-        }
-
         internal void Activate()
         {
             if (!m_Awoken)
@@ -503,11 +502,6 @@ namespace UnityEngine
     {
         static readonly Dictionary<(Type, string), MethodInfo> s_Messages = new Dictionary<(Type, string), MethodInfo>();
         internal static readonly List<MonoBehaviour> s_All = new List<MonoBehaviour>();
-
-        internal override void Register()
-        {
-            s_All.Add(this);
-        }
 
         internal static MethodInfo FindMessage(Type type, string methodName)
         {
