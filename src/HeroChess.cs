@@ -28,7 +28,7 @@ public class HeroChess : DragBase, IEndDragHandler
         m_CanMoveRight = false;
         m_CanMoveUp = false;
         m_CanMoveDown = false;
-        m_Pos = m_Min = m_Max = m_trans.anchoredPosition;       
+        m_NowPos = m_Pos = m_Min = m_Max = m_trans.anchoredPosition;       
         switch (m_Type)
         {
             case 0:

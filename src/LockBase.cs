@@ -18,8 +18,13 @@ public class LockBase : MonoBehaviour
 
     public PartManager m_Part;
 
+    private bool m_Inited;
+
     private void OnEnable()
     {
+        if (m_Inited)
+            return;
+        m_Inited = true;
         CloseInit();
     }
 

@@ -59,13 +59,13 @@ public class LockClickFixedOrder : LockBase
         }
         else
         {
-            // Reaching the target closes the run so that another button may start. Pressing this
-            // button again later starts a new run and overshoots its count.
             clickNumber[index] += 1;
-            if (clickNumber[index] == m_Key[index])
-            {
-                isClick[index] = false;
-            }
+        }
+        // Reaching the target closes the run, on the first press too, so that another button may
+        // start. Pressing this button again later starts a new run and overshoots its count.
+        if (clickNumber[index] == m_Key[index])
+        {
+            isClick[index] = false;
         }
         // After an overshoot the final check still runs, but the overshot count cannot match, so
         // the lock stays shut.

@@ -2,7 +2,7 @@
  * Lights-out lock on nine triggers grouped as 0–2, 3–5 and 6–8. Tapping a trigger flips it, its
  * neighbors one index away within the same group, and its neighbors three indices away. Each flip
  * updates lighton and sets the trigger's sprite to replaceSprites[0] for false or
- * replaceSprites[1] for true. The lock opens when every trigger shows replaceSprites[1]. Start
+ * replaceSprites[1] for true. The lock opens when every trigger shows replaceSprites[1]. Awake
  * allocates lighton, OnOpen lights the starting pattern, and Btn_TriggerClick applies moves.
  */
 using UnityEngine;
@@ -23,7 +23,7 @@ public class LockClickLight : LockBase
     /// <summary>
     /// lighton must exist before OnOpen or a tap uses it, and every entry starts false.
     /// </summary>
-    private void Start()
+    private void Awake()
     {
         lighton = new bool[m_Triggers.Length];
 
@@ -170,7 +170,7 @@ public class LockClickLight : LockBase
 
         }
         // The win test reads each trigger's sprite, not lighton. It loops over lighton.Length,
-        // which equals m_Triggers.Length after Start.
+        // which equals m_Triggers.Length after Awake.
         for (int i = 0; i < lighton.Length; i++)
         {
             if (m_Triggers[i].sprite == replaceSprites[1])

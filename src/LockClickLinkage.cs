@@ -217,7 +217,7 @@ public class LockClickLinkage : LockBase
                         m_Triggers[i].GetComponent<RectTransform>().anchoredPosition = m_regionPos;
                 }
                 //先操作碰撞矩阵，再改变item类属性
-                for (int i = 1; i < m_Triggers.Length; i++)
+                for (int i = m_Triggers.Length - 1; i > 0; i--)
                 {
                     //相对位置为1
                     if (i == 1)
@@ -227,25 +227,17 @@ public class LockClickLinkage : LockBase
                         m_CheckBoard[m_AllItems[i].m_PosX, m_AllItems[i].m_PosY] = 0;
                         //item数组操作
                         m_AllItems[i].m_PosX = m_ItemBeginX;
-                        // Grid positions: item 1 takes the start cell, item 8 only has its cell
-                        // cleared, and every other item from 2 up takes the cell of the item after
-                        // it.
+                        // Grid positions follow the picture: item 1 takes the start cell, and every
+                        // other item from the last down to 2 takes the cell of the item before it.
                         m_AllItems[i].m_PosY = m_ItemBeginY;
-                    }
-                    //方块1
-                    else if (i == 8)
-                    {
-                        //先操作碰撞检测表
-                        m_CheckBoard[m_AllItems[i].m_PosX, m_AllItems[i].m_PosY] = 0;
-
                     }
                     else if (i != 1)
                     {
                         //先操作碰撞检测表
                         m_CheckBoard[m_AllItems[i].m_PosX, m_AllItems[i].m_PosY] = 0;
                         //2在3后，3在4后，以此类推
-                        m_AllItems[i].m_PosX = m_AllItems[i + 1].m_PosX;
-                        m_AllItems[i].m_PosY = m_AllItems[i + 1].m_PosY;
+                        m_AllItems[i].m_PosX = m_AllItems[i - 1].m_PosX;
+                        m_AllItems[i].m_PosY = m_AllItems[i - 1].m_PosY;
                     }
                 }
             }
@@ -337,18 +329,18 @@ public class LockClickLinkage : LockBase
                 }
 
                 //先操作碰撞矩阵，再改变item类属性
-                for (int i = m_Triggers.Length - 1; i > 1; i--)
+                for (int i = m_Triggers.Length - 1; i > 0; i--)
                 {
-                    // The grid loop runs from the last item down to 2. It clears item i's cell and
-                    // copies that cell to item i-1, so item 1 ends with item 2's cell.
+                    // The grid follows the picture, as in the vertical case: from the last item
+                    // down to 2 each takes the cell of the item before it, and item 1 the start cell.
                     if (i != 1)
                     {
                         //先操作碰撞检测表
                         m_CheckBoard[m_AllItems[i].m_PosX, m_AllItems[i].m_PosY] = 0;
 
                         //方块往后移一位，复制一位数据给后方块
-                        m_AllItems[i - 1].m_PosX = m_AllItems[i].m_PosX;
-                        m_AllItems[i - 1].m_PosY = m_AllItems[i].m_PosY;
+                        m_AllItems[i].m_PosX = m_AllItems[i - 1].m_PosX;
+                        m_AllItems[i].m_PosY = m_AllItems[i - 1].m_PosY;
 
                     }
                     else
@@ -394,11 +386,10 @@ public class LockClickLinkage : LockBase
             }
         }
         //检测到拖拽无实质性动作回到原位置
-        else if (Mathf.Abs(rY) < 10 && Mathf.Abs(rX) < 10)
+        else
         {
-            // Under 10 units both ways counts as no move: the block returns to its start and the
-            // board is unchanged. A drop of 10 or more in both directions matches no branch and
-            // leaves the block where it was released.
+            // Under 10 units both ways counts as no move, and so does a drop of 10 or more in both
+            // directions: the block returns to its start and the board is unchanged.
             m_trans.anchoredPosition = m_regionPos;
         }
 

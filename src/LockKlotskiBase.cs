@@ -252,7 +252,7 @@ public class LockKlotskiBase : LockBase
                     m_CheckBoard[Item.m_PosX + i, Item.m_PosY] = 1;
                 }
             }
-            else if(Mathf.Abs(num_x) < 10 && Mathf.Abs(num_y) < 10)
+            else
             {
                 m_trans.anchoredPosition = m_regionPos;
             }

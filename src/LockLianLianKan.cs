@@ -32,8 +32,8 @@ public class LockLianLianKan : LockBase
 		}
 		//有消除
 		if (m_Keys [m_NowSelect] == m_Keys [index]) {
-			m_Triggers [m_NowSelect].HideQuick ();
-			m_Triggers [index].HideQuick ();
+			m_Triggers [m_NowSelect].HideQuick (false);
+			m_Triggers [index].HideQuick (false);
 			m_Keys [m_NowSelect] = m_Keys [index] = -1;
 			m_NowSelect = -1;
 			//判断全部消除完毕

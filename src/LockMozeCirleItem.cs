@@ -14,7 +14,7 @@ public class LockMozeCirleItem : MonoBehaviour
         if (collision.transform.tag == "ColiderExit")
         {
             m_Part.Close();
-            StartCoroutine(open());
+            m_Part.StartCoroutine(open());
             for (int i = 0; i < m_ObjectDisappear.Length; i++)
             {
                 m_ObjectDisappear[i].SetActive(false);

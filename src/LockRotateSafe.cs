@@ -37,7 +37,7 @@ public class LockRotateSafe : LockBase
         {
             for (int i = 0; i < m_MyKey.Length; i++)
             {
-                if (m_MyKey[i] != m_Key[i])
+                if (i >= m_Key.Length || m_MyKey[i] != m_Key[i])
                 {
                     m_Triggers[0].raycastTarget = false;
                     m_Triggers[1].raycastTarget = false;
@@ -72,7 +72,7 @@ public class LockRotateSafe : LockBase
     {
         for (int i = 0; i < m_MyKey.Length; i++)
         {
-            if (m_MyKey[i] != m_Key[i])
+            if (i >= m_Key.Length || m_MyKey[i] != m_Key[i])
             {
                 m_Triggers[0].raycastTarget = false;
                 m_Triggers[1].raycastTarget = false;

@@ -2,9 +2,9 @@
  * Laser grid: pieces (Game6Item) slide over a grid of m_SizeX by m_SizeY cells of m_GridSize, rows
  * growing downward, along the ways their m_MoveType allows (0 across, 1 up and down, 2 both) and
  * over free cells only; a drop snaps the piece to whole cells. After each drop the laser runs from
- * the start cell in the start direction, cell by cell: a mirror (m_Type 1) turns it to the
- * mirror's GetDirection(), any other piece stops it, and leaving the grid ends it. The lock opens
- * when the laser reaches the target cell.
+ * the start cell in the start direction, cell by cell: a mirror (m_Type 1) turns a beam going
+ * Left to Down and any other to Left (GetDirection() after IsGetType), any other piece stops it,
+ * and leaving the grid ends it. The lock opens when the laser reaches the target cell.
  */
 using UnityEngine;
 
@@ -143,6 +143,7 @@ public class M8Game6 : LockBase
                 {
                     return;
                 }
+                m_CheckBoard[x, y].IsGetType = dir == LaserType.Left;
                 dir = m_CheckBoard[x, y].GetDirection();
             }
             switch (dir)

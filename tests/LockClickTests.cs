@@ -22,6 +22,9 @@ public class LockClickTests : SceneTest
         lockBase.useRsult = new[] { result };
         lockBase.m_Key = "201";
         Scene.Activate(lockBase);
+        // Its part is closed and opened again before it is played.
+        Scene.Part(lockBase.gameObject).Close();
+        Mediator.SendMassage("openPart", 0);
 
         Scene.Tap(lockBase, 1, 1, 1);
         Assert.False(lockBase.m_Triggers[0].raycastTarget);
@@ -234,6 +237,11 @@ public class LockClickTests : SceneTest
         Assert.False(Scene.IsOpen(lockFixed));
         Scene.Tap(lockFixed, 0);
         Assert.True(Scene.IsOpen(lockFixed));
+
+        LockClickFixedOrder single = Scene.Inactive<LockClickFixedOrder>(2);
+        single.m_Key = new[] { 1, 2 };
+        Scene.Tap(Scene.Activate(single), 0, 1, 1);
+        Assert.True(Scene.IsOpen(single));
     }
 
     [Fact]

@@ -78,11 +78,11 @@ public class LockDragTests : SceneTest
     [Fact]
     public void LockKlotskiBase_SlidesBlocksByWholeFreeCellsAndOpensWhenAllAreOnTarget()
     {
-        LockKlotskiBase klotski = Scene.Inactive<LockKlotskiBase>(2);
+        LockKlotskiBase klotski = Scene.Inactive<LockKlotskiBase>(3);
         klotski.m_SizeX = 4;
         klotski.m_SizeY = 2;
         klotski.m_GridSize = 100;
-        LockKlotskiDragItem[] items = new LockKlotskiDragItem[2];
+        LockKlotskiDragItem[] items = new LockKlotskiDragItem[3];
         for (int i = 0; i < 2; i++)
         {
             items[i] = klotski.m_Triggers[i].gameObject.AddComponent<LockKlotskiDragItem>();
@@ -93,8 +93,15 @@ public class LockDragTests : SceneTest
             klotski.m_Triggers[i].rectTransform.anchoredPosition = new Vector2(200 * i, 0);
             items[i].m_TargetPos = new Vector2(200, -100 * i);
         }
+        items[2] = klotski.m_Triggers[2].gameObject.AddComponent<LockKlotskiDragItem>();
+        (items[2].m_MoveType, items[2].m_SizeX, items[2].m_SizeY, items[2].m_PosX, items[2].m_PosY) = (2, 1, 1, 3, 1);
+        klotski.m_Triggers[2].rectTransform.anchoredPosition = items[2].m_TargetPos = new Vector2(300, -100);
         LockKlotskiDragItem bar = items[0], post = items[1];
         Scene.Activate(klotski);
+
+        // A piece that moves both ways, dropped off both axes, goes back to its start.
+        Scene.Drag(items[2], Vector2.zero, new Vector2(-40, 40));
+        Assert.Equal(new Vector2(300, -100), At(items[2]));
 
         // The bar is blocked by the post, the post only slides up and down, a short drag goes back.
         Scene.Drag(bar, Vector2.zero, new Vector2(150, 0));
@@ -126,7 +133,7 @@ public class LockDragTests : SceneTest
             LockLinkageItem item = linkage.m_Triggers[i].gameObject.AddComponent<LockLinkageItem>();
             item.m_PosX = xs[i];
             item.m_PosY = ys[i];
-            item.m_Type = 2;
+            item.m_Type = i == 0 ? 1 : 2;
             linkage.m_Triggers[i].rectTransform.anchoredPosition = new Vector2(100 * xs[i], -100 * ys[i]);
         }
         return Scene.Activate(linkage);
@@ -149,7 +156,7 @@ public class LockDragTests : SceneTest
         head = linkage.m_Triggers[8].GetComponent<LockLinkageItem>();
         Scene.Drag(head, Vector2.zero, new Vector2(100, 0));
         Scene.Drag(head, Vector2.zero, new Vector2(0, -100));
-        Scene.Drag(head, Vector2.zero, new Vector2(0, 8));
+        Scene.Drag(head, Vector2.zero, new Vector2(-40, 40));
         Assert.Equal(new Vector2(200, -200), At(head));
         Assert.False(Scene.IsOpen(linkage));
 
@@ -158,6 +165,17 @@ public class LockDragTests : SceneTest
         Assert.Equal(new Vector2(200, -200), At(linkage.m_Triggers[7]));
         Assert.Equal(new Vector2(100, 0), At(linkage.m_Triggers[0]));
         Assert.True(Scene.IsOpen(linkage));
+
+        // Item 0, the tail, pulls the chain back: each item takes the cell of the one before it.
+        LockClickLinkage pulled = Linkage();
+        LockLinkageItem tail = pulled.m_Triggers[0].GetComponent<LockLinkageItem>();
+        head = pulled.m_Triggers[8].GetComponent<LockLinkageItem>();
+        Scene.Drag(tail, Vector2.zero, new Vector2(0, -40));
+        Scene.Drag(head, Vector2.zero, new Vector2(-40, 0));
+        Scene.Drag(head, Vector2.zero, new Vector2(-40, 0));
+        Scene.Drag(tail, Vector2.zero, new Vector2(-40, 0));
+        Scene.Drag(head, Vector2.zero, new Vector2(0, 40));
+        Assert.True(Scene.IsOpen(pulled));
     }
 
     [Fact]
@@ -205,10 +223,8 @@ public class LockDragTests : SceneTest
         HeroChess[] heroes = new HeroChess[10];
         for (int i = 0; i < 10; i++)
         {
-            // Each piece at (0,0) in its own slot: OnDrag goes on from m_NowPos, which OnBeginDrag never sets.
-            Transform slot = Scene.Make("slot" + i, game.transform).transform;
-            heroes[i] = Scene.Make("hero" + i, slot, true, typeof(Image), typeof(HeroChess)).GetComponent<HeroChess>();
-            slot.localPosition = new Vector3(48 * xs[i], -48 * ys[i], 0);
+            heroes[i] = Scene.Make("hero" + i, game.transform, true, typeof(Image), typeof(HeroChess)).GetComponent<HeroChess>();
+            ((RectTransform)heroes[i].transform).anchoredPosition = new Vector2(48 * xs[i], -48 * ys[i]);
             heroes[i].m_Type = types[i];
             heroes[i].m_NowPosX = xs[i];
             heroes[i].m_NowPosY = ys[i];
@@ -220,7 +236,7 @@ public class LockDragTests : SceneTest
         Scene.Drag(heroes[1], Vector2.zero, new Vector2(48, 0));
         Scene.Drag(heroes[3], Vector2.zero, new Vector2(3, 0));
         Assert.Equal(Vector2.zero, At(heroes[1]));
-        Assert.Equal(Vector2.zero, At(heroes[3]));
+        Assert.Equal(new Vector2(48, 0), At(heroes[3]));
         string moves = "3R2U5U5U0L9D9D6R5R5U8R7D8R7R4U4U0L";
         for (int i = 0; i < moves.Length; i += 2)
         {
@@ -228,7 +244,7 @@ public class LockDragTests : SceneTest
             Vector2 step = new[] { Vector2.left, Vector2.right, Vector2.up, Vector2.down }["LRUD".IndexOf(moves[i + 1])];
             Scene.Drag(heroes[moves[i] - '0'], Vector2.zero, step * 48);
         }
-        Assert.Equal(new Vector2(-96, 0), At(heroes[0]));
+        Assert.Equal(new Vector2(0, -144), At(heroes[0]));
         Assert.True(Scene.IsOpen(game));
         Assert.False(game.skipButton.activeSelf);
     }
@@ -240,7 +256,7 @@ public class LockDragTests : SceneTest
         LockRocker rocker = Scene.Inactive<LockRocker>();
         rocker.m_Rocker = Scene.Make("rocker", rocker.transform, true, typeof(Image), typeof(LockRockerPart)).GetComponent<LockRockerPart>();
         rocker.m_Rocker.m_Lock = rocker;
-        rocker.m_Key = "58";
+        rocker.m_Key = "36";
         Scene.Activate(rocker);
         LockRockerPart stick = rocker.m_Rocker;
         Image image = stick.GetComponent<Image>();
@@ -260,12 +276,13 @@ public class LockDragTests : SceneTest
         Assert.Equal(1, stick.m_NowColIndex);
         Assert.False(Scene.IsOpen(rocker));
 
-        Scene.Drag(stick, Vector2.zero, new Vector2(60, 0));
+        // The stick is back in the middle cell, free to go left and down.
+        Scene.Drag(stick, Vector2.zero, new Vector2(-60, 0));
         Scene.Frames(3);
         Scene.Drag(stick, Vector2.zero, new Vector2(0, -60));
         Assert.True(Scene.IsOpen(rocker));
         Scene.Frames(3);
-        Assert.Equal(new Vector2(100, -100), At(stick));
+        Assert.Equal(new Vector2(-100, -100), At(stick));
         Assert.False(image.raycastTarget);
     }
 
@@ -278,7 +295,7 @@ public class LockDragTests : SceneTest
         trigger.raycastTarget = false;
         rocker.m_Rocker = trigger.gameObject.AddComponent<RockerPart>();
         rocker.m_Rocker.m_Lock = rocker;
-        rocker.m_Key = "57";
+        rocker.m_Key = "17";
         rocker.beginGame = Scene.Make("beginGame", rocker.transform, true, typeof(Image)).GetComponent<Image>();
         rocker.beginBtn = Scene.Trigger(rocker.transform, "beginBtn");
         rocker.beginBtn.GetComponent<Button>().onClick.AddListener(rocker.RockBegin);
@@ -291,7 +308,7 @@ public class LockDragTests : SceneTest
         Assert.False(rocker.beginBtn.enabled);
         Assert.Equal(1f, rocker.beginGame.color.a);
 
-        // The stick springs back to the middle after each push; key 5 is right, 3 left, 7 down.
+        // The stick springs back to the middle after each push; key 5 is right, 3 left, 1 up, 7 down.
         Scene.Drag(stick, Vector2.zero, new Vector2(60, 0));
         Scene.Frames(3);
         Assert.Equal(Vector2.zero, At(stick));
@@ -303,7 +320,7 @@ public class LockDragTests : SceneTest
         Scene.Frames(3);
 
         Scene.Tap(rocker.beginBtn);
-        Scene.Drag(stick, Vector2.zero, new Vector2(60, 0));
+        Scene.Drag(stick, Vector2.zero, new Vector2(0, 60));
         Scene.Frames(3);
         Scene.Drag(stick, Vector2.zero, new Vector2(0, -60));
         Assert.True(Scene.IsOpen(rocker));

@@ -100,6 +100,10 @@ public class LockGridTests : SceneTest
             {
                 Scene.Tap(tile.t);
             }
+            // A cleared tile takes no more taps.
+            Scene.Frames(2);
+            Scene.Tap(pair.First().t);
+            Assert.Equal(0f, pair.First().t.color.a);
         }
         Assert.True(Scene.IsOpen(lockBase));
         Scene.Frames(2);
@@ -169,7 +173,7 @@ public class LockGridTests : SceneTest
         part.m_Parts = Scene.Objects(1);
         part.m_PartView = Scene.Make("partView", null, true, typeof(BaseView)).GetComponent<BaseView>();
         Scene.Activate(part);
-        LockMozeCirleItem ball = Scene.Make("ball", null, false).AddComponent<LockMozeCirleItem>();
+        LockMozeCirleItem ball = Scene.Make("ball", part.m_Parts[0].transform, false).AddComponent<LockMozeCirleItem>();
         ball.m_Part = part;
         ball.m_ObjectAppear = new[] { Scene.Make("appear", null, false) };
         ball.m_ObjectDisappear = Scene.Objects(1);

@@ -34,9 +34,11 @@ public class LockPaintTests : SceneTest
         LockClickLight lockBase = Scene.Inactive<LockClickLight>(9);
         Sprite on = new Sprite();
         lockBase.replaceSprites = new[] { new Sprite(), on };
-        Scene.Activate(lockBase);
-        Scene.Frames(1);
-        lockBase.OnOpen();
+        // The door shows the lock's part and lights the starting pattern in one click.
+        Scene.Part(lockBase.gameObject);
+        OpenPart door = Scene.Many<OpenPart>(1)[0];
+        door.OnOpened.AddListener(lockBase.OnOpen);
+        door.OnPointerClick(null);
         Image[] t = lockBase.m_Triggers;
 
         Scene.Tap(lockBase, 4);

@@ -57,6 +57,15 @@ public class LockRotateTests : SceneTest
         Assert.False(Scene.IsOpen(manual));
         manual.IsManual();
         Assert.True(Scene.IsOpen(manual));
+
+        // A turn more than the key is wrong: the dial spins home and takes the key again.
+        LockRotateSafe tooMany = Safe(false);
+        Turn(tooMany, 0, 1, 1, 0);
+        Scene.Frames(12);
+        Assert.Equal(0f, Z(tooMany.m_Trans));
+        Turn(tooMany, 0, 1, 1);
+        tooMany.IsManual();
+        Assert.True(Scene.IsOpen(tooMany));
     }
 
     [Fact]

@@ -196,13 +196,13 @@ public class MiniGameTests : SceneTest
     [Fact]
     public void M8Game6_DropThatTurnsTheLaserOntoTheTargetOpensTheLock()
     {
-        M8Game6 game = Scene.Inactive<M8Game6>(2);
+        M8Game6 game = Scene.Inactive<M8Game6>(3);
         game.m_SizeX = 4;
-        game.m_SizeY = 3;
+        game.m_SizeY = 4;
         game.m_GridSize = 10;
         game.m_StartX = 2;
         game.m_StartDir = LaserType.Down;
-        game.m_TargetY = 1;
+        game.m_TargetY = 3;
         Game6Item[] items = new Game6Item[2];
         for (int i = 0; i < 2; i++)
         {
@@ -214,11 +214,13 @@ public class MiniGameTests : SceneTest
             items[i].m_MoveType = 2;
             items[i].rect.anchoredPosition = new Vector2(i * 30, -20);
         }
-        Game6Item mirror = items[0];
-        mirror.m_Type = 1;
+        Game6Item mirror = items[0], turn = game.m_Triggers[2].gameObject.AddComponent<Game6Item>();
+        mirror.m_Type = turn.m_Type = 1;
+        turn.m_PosY = 1;
         Scene.Activate(game);
 
         // Piece 1 on (3, 2) stops the mirror on (2, 2), where the beam down column 2 turns left along row 2.
+        // On (2, 1) it turns the beam left onto the mirror on (0, 1), which turns it down to (0, 3).
         Scene.Drag(mirror, Vector2.zero, new Vector2(20, 0), new Vector2(15, 3));
         Assert.Equal(new Vector2(20, -20), mirror.rect.anchoredPosition);
         Assert.Equal(2, mirror.m_PosX);

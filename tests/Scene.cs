@@ -80,6 +80,17 @@ public static class Scene
         return component;
     }
 
+    /// <summary>
+    /// A level's PartManager whose one part is content, with a part view.
+    /// </summary>
+    public static PartManager Part(GameObject content)
+    {
+        PartManager part = Many<PartManager>(1)[0];
+        part.m_Parts = new[] { content };
+        part.m_PartView = Many<BaseView>(1)[0];
+        return part;
+    }
+
     public static T Activate<T>(T component) where T : Component
     {
         component.gameObject.SetActive(true);
