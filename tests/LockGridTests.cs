@@ -169,10 +169,7 @@ public class LockGridTests : SceneTest
     [Fact]
     public void LockMozeCirleItem_ReachingTheExitClosesThePartAndShowsTheObjectsLater()
     {
-        PartManager part = Scene.Make("part", null, false).AddComponent<PartManager>();
-        part.m_Parts = Scene.Objects(1);
-        part.m_PartView = Scene.Make("partView", null, true, typeof(BaseView)).GetComponent<BaseView>();
-        Scene.Activate(part);
+        PartManager part = Scene.Part(Scene.Objects(1)[0]);
         LockMozeCirleItem ball = Scene.Make("ball", part.m_Parts[0].transform, false).AddComponent<LockMozeCirleItem>();
         ball.m_Part = part;
         ball.m_ObjectAppear = new[] { Scene.Make("appear", null, false) };
