@@ -62,7 +62,8 @@ public class AssetBundleManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Any platform not listed returns null, and Path.Combine in Init throws on a null argument.
+    /// The editors load their desktop player's bundles. Any platform not listed returns null, and
+    /// Path.Combine in Init throws on a null argument.
     /// </summary>
     public static string GetPlatformName()
     {
@@ -75,8 +76,10 @@ public class AssetBundleManager : MonoBehaviour
             case RuntimePlatform.WebGLPlayer:
                 return "WebGL";
             case RuntimePlatform.WindowsPlayer:
+            case RuntimePlatform.WindowsEditor:
                 return "Windows";
             case RuntimePlatform.OSXPlayer:
+            case RuntimePlatform.OSXEditor:
                 return "OSX";
 
             default:

@@ -142,7 +142,7 @@ public class L14103Manager : MonoBehaviour {
 
     /// <summary>
     /// Clears every highlight, then enables the four neighbours of point; points holding a cube
-    /// ignore both calls and keep their old state.
+    /// stay cleared.
     /// </summary>
     void UpdatePoint(L14103Point point)
     {

@@ -46,8 +46,6 @@ public class L14103Point : MonoBehaviour,IPointerClickHandler
 
     public void CantClick()
     {
-        if (cube != null)
-            return;
         canClick = false;
         image.color = new Color(1, 1, 1, 0);
     }

@@ -15,20 +15,16 @@ public class LockClickSwitch : LockBase
         if (index == 0)
         {
             m_MyKey += index;
+            clickright += 1;
 
-            m_Triggers[index].rectTransform.DORotate(new Vector3(0, 0, m_Power), 0.1f,RotateMode.LocalAxisAdd).OnComplete(() =>
-            {
-                clickright += 1;
-            });
+            m_Triggers[index].rectTransform.DORotate(new Vector3(0, 0, m_Power), 0.1f,RotateMode.LocalAxisAdd);
         }
         else if (index == 1)
         {
             m_MyKey += index;
+            clickleft += 1;
 
-            m_Triggers[index].rectTransform.DORotate(new Vector3(0, 0, m_Power), 0.1f, RotateMode.LocalAxisAdd).OnComplete(() =>
-            {
-                clickleft += 1;
-            });
+            m_Triggers[index].rectTransform.DORotate(new Vector3(0, 0, m_Power), 0.1f, RotateMode.LocalAxisAdd);
         }
 
         if ((clickleft >= 2 && clickright >= 1) || (clickright >= 2 && clickleft >= 1))
@@ -40,7 +36,7 @@ public class LockClickSwitch : LockBase
                     for (int j = 0; j < m_Triggers.Length; j++)
                     {
                         m_Triggers[j].raycastTarget = false;
-                        m_Triggers[j].DOComplete();
+                        m_Triggers[j].rectTransform.DOComplete();
                         int k = j;
                         m_Triggers[j].rectTransform.DORotate(new Vector3(0, 0, 0), 1f).OnComplete(() => {
                             m_Triggers[k].raycastTarget = true;

@@ -53,7 +53,7 @@ public class LockClickSwitchNumber : LockBase
         {
             if (m_MyKey[number] == 0)
             {
-                m_MyKey[number] = 9;
+                m_MyKey[number] = m_MaxKey - 1;
                 m_Texts[number].text = m_MyKey[number].ToString();
             }
             else

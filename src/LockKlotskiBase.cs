@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -38,7 +39,8 @@ public class LockKlotskiBase : LockBase
             }
             for (int j = 1; j < m_AllItems[i].m_SizeY; j++)
             {
-                m_CheckBoard[m_AllItems[i].m_PosX, m_AllItems[i].m_PosY + j] = 1;
+                for (int k = 0; k < m_AllItems[i].m_SizeX; k++)
+                    m_CheckBoard[m_AllItems[i].m_PosX + k, m_AllItems[i].m_PosY + j] = 1;
             }
         }
     }
@@ -54,12 +56,12 @@ public class LockKlotskiBase : LockBase
             left = right = Item.m_PosX;
             for(int i = Item.m_PosX-1; i >= 0; i--)
             {
-                if (m_CheckBoard[i, Item.m_PosY] == 1) break;
+                if (Enumerable.Range(Item.m_PosY, Item.m_SizeY).Any(y => m_CheckBoard[i, y] == 1)) break;
                 left--;
             }
             for (int i = Item.m_PosX + Item.m_SizeX; i < m_CheckBoard.GetLength(0); i++)
             {
-                if (m_CheckBoard[i, Item.m_PosY] == 1) break;
+                if (Enumerable.Range(Item.m_PosY, Item.m_SizeY).Any(y => m_CheckBoard[i, y] == 1)) break;
                 right++;
             }
             minX = m_trans.anchoredPosition.x - (Item.m_PosX - left) * m_GridSize;
@@ -72,12 +74,12 @@ public class LockKlotskiBase : LockBase
             down = top = Item.m_PosY;
             for (int i = Item.m_PosY - 1; i >= 0; i--)
             {
-                if (m_CheckBoard[Item.m_PosX, i] == 1) break;
+                if (Enumerable.Range(Item.m_PosX, Item.m_SizeX).Any(x => m_CheckBoard[x, i] == 1)) break;
                 down--;
             }
             for (int i = Item.m_PosY + Item.m_SizeY; i < m_CheckBoard.GetLength(1); i++)
             {
-                if (m_CheckBoard[Item.m_PosX, i] == 1) break;
+                if (Enumerable.Range(Item.m_PosX, Item.m_SizeX).Any(x => m_CheckBoard[x, i] == 1)) break;
                 top++;
             }
             minY = m_trans.anchoredPosition.y - (top - Item.m_PosY) * m_GridSize;
@@ -90,12 +92,12 @@ public class LockKlotskiBase : LockBase
             left = right = Item.m_PosX;
             for (int i = Item.m_PosX - 1; i >= 0; i--)
             {
-                if (m_CheckBoard[i, Item.m_PosY] == 1) break;
+                if (Enumerable.Range(Item.m_PosY, Item.m_SizeY).Any(y => m_CheckBoard[i, y] == 1)) break;
                 left--;
             }
             for (int i = Item.m_PosX + Item.m_SizeX; i < m_CheckBoard.GetLength(0); i++)
             {
-                if (m_CheckBoard[i, Item.m_PosY] == 1) break;
+                if (Enumerable.Range(Item.m_PosY, Item.m_SizeY).Any(y => m_CheckBoard[i, y] == 1)) break;
                 right++;
             }
             minX = m_trans.anchoredPosition.x - (Item.m_PosX - left) * m_GridSize;
@@ -106,12 +108,12 @@ public class LockKlotskiBase : LockBase
             down = top = Item.m_PosY;
             for (int i = Item.m_PosY - 1; i >= 0; i--)
             {
-                if (m_CheckBoard[Item.m_PosX, i] == 1) break;
+                if (Enumerable.Range(Item.m_PosX, Item.m_SizeX).Any(x => m_CheckBoard[x, i] == 1)) break;
                 down--;
             }
             for (int i = Item.m_PosY + Item.m_SizeY; i < m_CheckBoard.GetLength(1); i++)
             {
-                if (m_CheckBoard[Item.m_PosX, i] == 1) break;
+                if (Enumerable.Range(Item.m_PosX, Item.m_SizeX).Any(x => m_CheckBoard[x, i] == 1)) break;
                 top++;
             }
             minY = m_trans.anchoredPosition.y - (top - Item.m_PosY) * m_GridSize;
@@ -162,12 +164,14 @@ public class LockKlotskiBase : LockBase
             m_trans.anchoredPosition = m_regionPos;
             for (int i = 0; i < Item.m_SizeX; i++)
             {
-                m_CheckBoard[Item.m_PosX + i, Item.m_PosY] = 0;
+                for (int k = 0; k < Item.m_SizeY; k++)
+                    m_CheckBoard[Item.m_PosX + i, Item.m_PosY + k] = 0;
             }
             Item.m_PosX += temp;
             for (int i = 0; i < Item.m_SizeX; i++)
             {
-                m_CheckBoard[Item.m_PosX + i, Item.m_PosY] = 1;
+                for (int k = 0; k < Item.m_SizeY; k++)
+                    m_CheckBoard[Item.m_PosX + i, Item.m_PosY + k] = 1;
             }
             
         }
@@ -193,12 +197,14 @@ public class LockKlotskiBase : LockBase
             m_trans.anchoredPosition = m_regionPos;
             for (int i = 0; i < Item.m_SizeY; i++)
             {
-                m_CheckBoard[Item.m_PosX, Item.m_PosY + i] = 0;
+                for (int k = 0; k < Item.m_SizeX; k++)
+                    m_CheckBoard[Item.m_PosX + k, Item.m_PosY + i] = 0;
             }
             Item.m_PosY -= temp;
             for (int i = 0; i < Item.m_SizeY; i++)
             {
-                m_CheckBoard[Item.m_PosX, Item.m_PosY + i] = 1;
+                for (int k = 0; k < Item.m_SizeX; k++)
+                    m_CheckBoard[Item.m_PosX + k, Item.m_PosY + i] = 1;
             }
 
         }
@@ -221,12 +227,14 @@ public class LockKlotskiBase : LockBase
                 m_trans.anchoredPosition = m_regionPos;
                 for (int i = 0; i < Item.m_SizeY; i++)
                 {
-                    m_CheckBoard[Item.m_PosX, Item.m_PosY + i] = 0;
+                    for (int k = 0; k < Item.m_SizeX; k++)
+                        m_CheckBoard[Item.m_PosX + k, Item.m_PosY + i] = 0;
                 }
                 Item.m_PosY -= temp_y;
                 for (int i = 0; i < Item.m_SizeY; i++)
                 {
-                    m_CheckBoard[Item.m_PosX, Item.m_PosY + i] = 1;
+                    for (int k = 0; k < Item.m_SizeX; k++)
+                        m_CheckBoard[Item.m_PosX + k, Item.m_PosY + i] = 1;
                 }
             }
             else if(Mathf.Abs(num_x) >= 10 && Mathf.Abs(num_y) < 10)
@@ -244,12 +252,14 @@ public class LockKlotskiBase : LockBase
                 m_trans.anchoredPosition = m_regionPos;
                 for (int i = 0; i < Item.m_SizeX; i++)
                 {
-                    m_CheckBoard[Item.m_PosX + i, Item.m_PosY] = 0;
+                    for (int k = 0; k < Item.m_SizeY; k++)
+                        m_CheckBoard[Item.m_PosX + i, Item.m_PosY + k] = 0;
                 }
                 Item.m_PosX += temp_x;
                 for (int i = 0; i < Item.m_SizeX; i++)
                 {
-                    m_CheckBoard[Item.m_PosX + i, Item.m_PosY] = 1;
+                    for (int k = 0; k < Item.m_SizeY; k++)
+                        m_CheckBoard[Item.m_PosX + i, Item.m_PosY + k] = 1;
                 }
             }
             else

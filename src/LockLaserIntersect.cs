@@ -37,7 +37,7 @@ public class LockLaserIntersect : LockBase
     {
         base.LockOpen();
         
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < m_Triggers.Length; i++)
         {
             m_Triggers[i].rectTransform.anchoredPosition = 
                 m_Triggers[i].GetComponent<LockIntersectItem>().m_TargetPos;

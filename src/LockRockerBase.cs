@@ -26,6 +26,7 @@ public class LockRockerBase : LockBase
             {
                 LockOpen();
                 Tweener.OnComplete(null);
+                return;
             }
             else
             {

@@ -88,7 +88,7 @@ public class LockRockerPart : DragBase
 
             Tweener m_Tweener = m_trans.DOAnchorPos(m_RegionPos, (m_OffsetDis- xDiffer) / m_MoveSpeed).OnComplete(() => { m_Trigger.raycastTarget = true; });
             CalculateMinMax();
-            int My_Key = m_NowColIndex + m_NowRowIndex * m_RowCount;
+            int My_Key = m_NowColIndex + m_NowRowIndex * m_ColCount;
             Debug.Log(My_Key);
             m_Lock.AddMyKey(My_Key, m_Tweener);
         }
@@ -114,7 +114,7 @@ public class LockRockerPart : DragBase
 
             Tweener m_Tweener = m_trans.DOAnchorPos(m_RegionPos, (m_OffsetDis- yDiffer) / m_MoveSpeed).OnComplete(() => { m_Trigger.raycastTarget = true; });
             CalculateMinMax();
-            int My_Key = m_NowColIndex + m_NowRowIndex * m_RowCount;
+            int My_Key = m_NowColIndex + m_NowRowIndex * m_ColCount;
             Debug.Log(My_Key);
             m_Lock.AddMyKey(My_Key,m_Tweener);
         }

@@ -11,13 +11,13 @@ public class LockRotate : LockBase
 
     private int[] m_MyKey;
 
-    private int m_Power;
+    private float m_Power;
 
     protected override void CloseInit()
     {
         m_MyKey = new int[m_Key.Length];
         m_Trans = new RectTransform[m_Triggers.Length];
-        m_Power = -360 / m_MaxKey;
+        m_Power = -360f / m_MaxKey;
         for (int i = 0; i < m_Triggers.Length; i++)
         {
             m_Trans[i] = m_Triggers[i].rectTransform;

@@ -6,7 +6,7 @@ public class LockRotateSafe : LockBase
 {
     public RectTransform m_Trans;
     public string m_Key;
-    private string m_MyKey;
+    private string m_MyKey = string.Empty;
     public int m_Power;
     private int clickleft;
     private int clickright;
@@ -19,18 +19,14 @@ public class LockRotateSafe : LockBase
         if (index == 0)
         {
             m_MyKey += index;
-            m_Trans.DORotate(new Vector3(0, 0, m_Power), 0.1f, RotateMode.LocalAxisAdd).OnComplete(() =>
-            {
-                clickright++;
-            });
+            clickright++;
+            m_Trans.DORotate(new Vector3(0, 0, m_Power), 0.1f, RotateMode.LocalAxisAdd);
         }
         else if (index == 1)
         {
             m_MyKey += index;
-            m_Trans.DORotate(new Vector3(0, 0, -m_Power), 0.1f, RotateMode.LocalAxisAdd).OnComplete(() =>
-            {
-                clickleft++;
-            });
+            clickleft++;
+            m_Trans.DORotate(new Vector3(0, 0, -m_Power), 0.1f, RotateMode.LocalAxisAdd);
         }
 
         if ((clickleft >= 2 && clickright >= 1) || (clickright >= 2 && clickleft >= 1))

@@ -1,5 +1,5 @@
 /*
- * Loading spinner that turns about its Z axis by 720 times the fixed timestep each frame.
+ * Loading spinner that turns about its Z axis at 720 degrees a second.
  */
 using UnityEngine;
 
@@ -7,6 +7,6 @@ public class PreloaderView : BaseView , IPopUps
 {
     void Update()
     {
-        this.transform.Rotate(Time.fixedDeltaTime * 0, Time.fixedDeltaTime * 0, Time.fixedDeltaTime * -720, Space.Self);
+        this.transform.Rotate(Time.deltaTime * 0, Time.deltaTime * 0, Time.deltaTime * -720, Space.Self);
     }
 }

@@ -94,7 +94,8 @@ public class RockerPart : DragBase
                 {
                     m_Trigger.raycastTarget = true;
                 });
-                int key = m_NowColIndex + m_NowRowIndex * m_RowCount;
+                CalculateMinMax();
+                int key = m_NowColIndex + m_NowRowIndex * m_ColCount;
                 Debug.Log(key);
                 m_Lock.AddMyKey(key, tweenRocker);
             }
@@ -125,7 +126,7 @@ public class RockerPart : DragBase
                     m_Trigger.raycastTarget = true;
                 });
                 CalculateMinMax();
-                int key = m_NowColIndex + m_NowRowIndex * m_RowCount;
+                int key = m_NowColIndex + m_NowRowIndex * m_ColCount;
                 m_Lock.AddMyKey(key, tweenRocker);
             }
         }

@@ -241,7 +241,7 @@ public class ComponentTests : SceneTest
         button.OnPointerDown(new PointerEventData());
         Scene.Frames(2, 0.5f);
         Assert.Equal(new Vector2(100, 19), line.line.sizeDelta);
-        Assert.Equal(-720 * Time.fixedDeltaTime * 3, spinner.transform.localEulerAngles.z, 3);
+        Assert.Equal(-720 * 1.5f, spinner.transform.localEulerAngles.z, 3);
         Assert.Equal(new Vector3(0.8f, 0, 0), button.m_Magnet.transform.localPosition);
         button.OnPointerUp(new PointerEventData());
         Scene.Frames(2, 0.5f);

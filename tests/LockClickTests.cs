@@ -329,8 +329,9 @@ public class LockClickTests : SceneTest
         lockSwitch.m_Power = 90;
         Scene.Activate(lockSwitch);
 
-        Play(lockSwitch, 1, 1, 0);
-        Assert.Equal(90f, lockSwitch.m_Triggers[0].transform.localEulerAngles.z);
+        Play(lockSwitch, 1, 1);
+        Assert.Equal(180f, lockSwitch.m_Triggers[1].transform.localEulerAngles.z);
+        // Wrong turns are judged once the turns, both ways taken, make three: the third turns the switches back.
         Play(lockSwitch, 0);
         Assert.False(lockSwitch.m_Triggers[0].raycastTarget);
         Scene.Frames(11);

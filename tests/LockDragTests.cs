@@ -117,6 +117,32 @@ public class LockDragTests : SceneTest
         Scene.Drag(bar, Vector2.zero, new Vector2(130, 0));
         Assert.Equal(new Vector2(200, 0), At(bar));
         Assert.True(Scene.IsOpen(klotski));
+
+        // A 2x2 piece holds all four of its cells: no piece enters them, and a piece beside its
+        // lower row or below its right column stops it. Once it moves, its old cells are free.
+        LockKlotskiBase square = Scene.Inactive<LockKlotskiBase>(3);
+        (square.m_SizeX, square.m_SizeY, square.m_GridSize) = (3, 3, 100);
+        int[][] pieces = { new[] { 0, 0, 2 }, new[] { 2, 1, 1 }, new[] { 1, 2, 1 } };
+        LockKlotskiDragItem[] blocks = new LockKlotskiDragItem[3];
+        for (int i = 0; i < 3; i++)
+        {
+            blocks[i] = square.m_Triggers[i].gameObject.AddComponent<LockKlotskiDragItem>();
+            (blocks[i].m_MoveType, blocks[i].m_PosX, blocks[i].m_PosY) = (2, pieces[i][0], pieces[i][1]);
+            blocks[i].m_SizeX = blocks[i].m_SizeY = pieces[i][2];
+            square.m_Triggers[i].rectTransform.anchoredPosition = new Vector2(100 * pieces[i][0], -100 * pieces[i][1]);
+        }
+        Scene.Activate(square);
+        Scene.Drag(blocks[1], Vector2.zero, new Vector2(-100, 0));
+        Scene.Drag(blocks[0], Vector2.zero, new Vector2(100, 0));
+        Scene.Drag(blocks[0], Vector2.zero, new Vector2(0, -100));
+        Assert.Equal(new Vector2(200, -100), At(blocks[1]));
+        Assert.Equal(Vector2.zero, At(blocks[0]));
+        Scene.Drag(blocks[2], Vector2.zero, new Vector2(100, 0));
+        Scene.Drag(blocks[0], Vector2.zero, new Vector2(0, -100));
+        Scene.Drag(blocks[1], Vector2.zero, new Vector2(0, 100));
+        Scene.Drag(blocks[1], Vector2.zero, new Vector2(-100, 0));
+        Assert.Equal(new Vector2(0, -100), At(blocks[0]));
+        Assert.Equal(new Vector2(100, 0), At(blocks[1]));
     }
 
     static LockClickLinkage Linkage()
@@ -256,12 +282,13 @@ public class LockDragTests : SceneTest
         LockRocker rocker = Scene.Inactive<LockRocker>();
         rocker.m_Rocker = Scene.Make("rocker", rocker.transform, true, typeof(Image), typeof(LockRockerPart)).GetComponent<LockRockerPart>();
         rocker.m_Rocker.m_Lock = rocker;
-        rocker.m_Key = "36";
+        rocker.m_Rocker.m_ColCount = 4;
+        rocker.m_Key = "48";
         Scene.Activate(rocker);
         LockRockerPart stick = rocker.m_Rocker;
         Image image = stick.GetComponent<Image>();
 
-        // Key = column + row * 3 of the cell the stick is pushed to, from the middle one (4).
+        // Key = column + row * 4 (the column count) of the cell the stick is pushed to, from (1, 1).
         Scene.Drag(stick, Vector2.zero, new Vector2(10, 0));
         Assert.False(image.raycastTarget);
         Scene.Frames(2);
@@ -309,10 +336,10 @@ public class LockDragTests : SceneTest
         Assert.Equal(1f, rocker.beginGame.color.a);
 
         // The stick springs back to the middle after each push; key 5 is right, 3 left, 1 up, 7 down.
+        // Dragged back left before it springs home, the stick stops in the middle column.
         Scene.Drag(stick, Vector2.zero, new Vector2(60, 0));
-        Scene.Frames(3);
+        Scene.Drag(stick, Vector2.zero, new Vector2(-160, 0));
         Assert.Equal(Vector2.zero, At(stick));
-        Scene.Drag(stick, Vector2.zero, new Vector2(-60, 0));
         Assert.False(trigger.raycastTarget);
         Assert.True(rocker.beginBtn.enabled);
         Assert.Equal(0f, rocker.beginGame.color.a);
@@ -322,6 +349,7 @@ public class LockDragTests : SceneTest
         Scene.Tap(rocker.beginBtn);
         Scene.Drag(stick, Vector2.zero, new Vector2(0, 60));
         Scene.Frames(3);
+        Assert.Equal(Vector2.zero, At(stick));
         Scene.Drag(stick, Vector2.zero, new Vector2(0, -60));
         Assert.True(Scene.IsOpen(rocker));
         Assert.False(trigger.raycastTarget);

@@ -51,7 +51,7 @@ public class LockGridTests : SceneTest
     [Fact]
     public void LockLaserIntersect_DragsPiecesWithinTheirBoundsAndOpenPlacesThem()
     {
-        LockLaserIntersect lockBase = Scene.Inactive<LockLaserIntersect>(7);
+        LockLaserIntersect lockBase = Scene.Inactive<LockLaserIntersect>(5);
         LockIntersectItem[] items = lockBase.m_Triggers.Select(t => t.gameObject.AddComponent<LockIntersectItem>()).ToArray();
         for (int i = 0; i < items.Length; i++)
         {
@@ -62,7 +62,7 @@ public class LockGridTests : SceneTest
 
         Scene.Drag(items[2], Vector2.zero, new Vector2(14, -28));
         Assert.Equal(new Vector2(10, -20), lockBase.m_Triggers[2].rectTransform.anchoredPosition);
-        Assert.Same(items[2].transform, lockBase.transform.GetChild(6));
+        Assert.Same(items[2].transform, lockBase.transform.GetChild(4));
         Scene.Drag(items[2], Vector2.zero, new Vector2(1400, -1400));
         Assert.Equal(new Vector2(230, -210), lockBase.m_Triggers[2].rectTransform.anchoredPosition);
         Assert.False(Scene.IsOpen(lockBase));

@@ -37,11 +37,11 @@ public class LockRotateTests : SceneTest
     public void LockRotateSafe_OpensOnTheTurnsOfTheKeyAndSpinsHomeOnWrongOnes()
     {
         LockRotateSafe safe = Safe(true);
-        Turn(safe, 1, 1, 0);
-        Assert.Equal(330f, Z(safe.m_Trans));
+        Turn(safe, 1, 1);
+        Assert.Equal(300f, Z(safe.m_Trans));
         Assert.False(Scene.IsOpen(safe));
-        // Wrong turns are judged once three turns have ended: the fourth one spins the dial home.
-        Scene.Tap(safe, 1);
+        // Wrong turns are judged once the turns, both ways taken, make three: the third spins the dial home.
+        Scene.Tap(safe, 0);
         Assert.False(safe.m_Triggers[0].raycastTarget);
         Scene.Frames(12);
         Assert.Equal(0f, Z(safe.m_Trans));

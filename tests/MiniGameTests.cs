@@ -152,6 +152,8 @@ public class MiniGameTests : SceneTest
         At(cubes[2], 49);
         Click(points[1]);
         At(player, 1);
+        // The player's own cell takes no tap.
+        Click(points[1]);
         Assert.False(gameover.activeSelf);
         Scene.Tap(ok);
         Assert.Equal(0, completes);

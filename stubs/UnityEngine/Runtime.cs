@@ -19,7 +19,6 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
 
         /// <summary>
@@ -294,7 +293,9 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXPlayer,
+        OSXEditor,
         WindowsPlayer,
+        WindowsEditor,
         IPhonePlayer,
         Android,
         WebGLPlayer
