@@ -154,8 +154,7 @@ public class AssetBundleManager : MonoBehaviour
         {
             return;
         }
-        var U3DAssetBundle = AssetBundle.LoadFromFile(m_LoadingAssetPath + assetBundleName);
-        m_LoadedAssetBundles.Add(assetBundleName, new LoadedAssetBundle(U3DAssetBundle));
+        m_LoadedAssetBundles.Add(assetBundleName, new LoadedAssetBundle(AssetBundle.LoadFromFile(m_LoadingAssetPath + assetBundleName)));
     }
 
     private List<AssetBundleNames> m_DeleteAssetBundle = new List<AssetBundleNames>();

@@ -47,6 +47,6 @@ public class L14103Point : MonoBehaviour,IPointerClickHandler
     public void CantClick()
     {
         canClick = false;
-        image.color = new Color(1, 1, 1, 0);
+        image.color = defaultColor;
     }
 }

@@ -86,7 +86,7 @@ public class LockClickFixedOrder : LockBase
         {
             isClick[i] = false;
         }
-        for (int i = 0; i < (int)m_Triggers.Length; i++)
+        for (int i = 0; i < m_Triggers.Length; i++)
         {
             //闪烁期间不可再触发
             m_Triggers[i].raycastTarget = false;
