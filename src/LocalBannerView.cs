@@ -64,31 +64,31 @@ public class LocalBannerView : BaseView, IListener , IBanner
                 // slot name in that order. Any other shape throws here or on the ToString calls
                 // below.
                 Args arg = args as Args;
-                LocalBanner type = arg.args[0] as LocalBanner;
+                LocalBanner banner = arg.args[0] as LocalBanner;
 
-                string platform = arg.args[1].ToString();
-                string bannerType = arg.args[2].ToString();
+                string bannerType = arg.args[1].ToString();
+                string slot = arg.args[2].ToString();
 
                 // "Banner" chooses top or bottom from the third value, while "CubeBanner" always
                 // fills the center slot and ignores that value. "All" and unknown values change
                 // nothing.
-                switch (platform)
+                switch (bannerType)
                 {
                     case "Banner":
-                        switch (bannerType)
+                        switch (slot)
                         {
                             case "Top":
                                 this.topBanner.gameObject.SetActive(true);
                                 // The path is Image/LocalBanner/ plus the banner's sprite name, so
                                 // sprite "x" loads Image/LocalBanner/x. A missing resource assigns
                                 // no sprite, but the slot is still activated.
-                                this.topBanner.sprite = Resources.Load<Sprite>("Image/LocalBanner/" + type.sprite);
-                                topB = type;
+                                this.topBanner.sprite = Resources.Load<Sprite>("Image/LocalBanner/" + banner.sprite);
+                                topB = banner;
                                 break;
                             case "Bottom":
                                 this.bottomBanner.gameObject.SetActive(true);
-                                this.bottomBanner.sprite = Resources.Load<Sprite>("Image/LocalBanner/" + type.sprite);
-                                bottomB = type;
+                                this.bottomBanner.sprite = Resources.Load<Sprite>("Image/LocalBanner/" + banner.sprite);
+                                bottomB = banner;
                                 break;
                             case "All":
                                 break;
@@ -96,8 +96,8 @@ public class LocalBannerView : BaseView, IListener , IBanner
                         break;
                     case "CubeBanner":
                         this.centerBanner.gameObject.SetActive(true);
-                        this.centerBanner.sprite = Resources.Load<Sprite>("Image/LocalBanner/" + type.sprite);
-                        centerB = type;
+                        this.centerBanner.sprite = Resources.Load<Sprite>("Image/LocalBanner/" + banner.sprite);
+                        centerB = banner;
                         break;
                 }
                 break;

@@ -18,13 +18,13 @@ public class LockClickBase : LockBase
             else
             {
                 m_MyKey = string.Empty;
-                for (int i2 = 0; i2 < m_Triggers.Length; i2++)
+                for (int i = 0; i < m_Triggers.Length; i++)
                 {
-                    m_Triggers[i2].raycastTarget = false;
-                    int index2 = i2;
-                    m_Triggers[i2].DOColor(Color.grey, 0.1f).SetLoops(4, LoopType.Yoyo).OnComplete(() =>
+                    m_Triggers[i].raycastTarget = false;
+                    int triggerIndex = i;
+                    m_Triggers[i].DOColor(Color.grey, 0.1f).SetLoops(4, LoopType.Yoyo).OnComplete(() =>
                     {
-                        m_Triggers[index2].raycastTarget = true;
+                        m_Triggers[triggerIndex].raycastTarget = true;
                     });
                 }                
             }

@@ -13,7 +13,7 @@ public class LockClickBonus : LockBase
 	public GameObject wrong;
 
 	float beginTime;
-	int x;
+	int seconds;
 
 	private bool isStop;
 	int clickNumber;
@@ -32,8 +32,8 @@ public class LockClickBonus : LockBase
 			if(this.beginTime>0)
 			{
 				this.beginTime -= Time.deltaTime;
-				x = (int)beginTime;
-				time.text = x.ToString ();
+				seconds = (int)beginTime;
+				time.text = seconds.ToString ();
 			}
 			if (this.beginTime < 0)
 			{

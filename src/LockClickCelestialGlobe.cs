@@ -5,8 +5,8 @@ public class LockClickCelestialGlobe : LockBase
 {
 	public Transform Virectal;
 	public Transform Horizontal;
-	int m_Power;
-	int m_Power1;
+	int m_PosY;
+	int m_PosX;
 	int[] m_Key;
 	public int[] m_TrueKey;
 
@@ -22,8 +22,8 @@ public class LockClickCelestialGlobe : LockBase
 		{
 			if (m_Key [0] < 6)
 			{
-				m_Power += 75;
-				Virectal.DOLocalMoveY ((float)m_Power, 0.5f);
+				m_PosY += 75;
+				Virectal.DOLocalMoveY (m_PosY, 0.5f);
 				m_Key [0]++;
 			}
 		}
@@ -32,8 +32,8 @@ public class LockClickCelestialGlobe : LockBase
 		{
 			if (m_Key [0] > -6)
 			{
-				m_Power -= 75;
-				Virectal.DOLocalMoveY ((float)m_Power, 0.5f);
+				m_PosY -= 75;
+				Virectal.DOLocalMoveY (m_PosY, 0.5f);
 				m_Key [0]--;
 			}
 		}
@@ -42,8 +42,8 @@ public class LockClickCelestialGlobe : LockBase
 		{
 			if (m_Key [1] < 6)
 			{
-				m_Power1 += 81;
-				Horizontal.DOLocalMoveX ((float)m_Power1, 0.5f);
+				m_PosX += 81;
+				Horizontal.DOLocalMoveX (m_PosX, 0.5f);
 				m_Key [1]++;
 			}
 		}
@@ -52,8 +52,8 @@ public class LockClickCelestialGlobe : LockBase
 		{
 			if (m_Key [1] > -6)
 			{
-				m_Power1 -= 81;
-				Horizontal.DOLocalMoveX ((float)m_Power1, 0.5f);
+				m_PosX -= 81;
+				Horizontal.DOLocalMoveX (m_PosX, 0.5f);
 				m_Key [1]--;
 			}
 		}

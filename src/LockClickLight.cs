@@ -19,7 +19,7 @@ public class LockClickLight : LockBase
     /// <summary>
     /// Counts the triggers showing replaceSprites[1]; it is reset at the start of every tap.
     /// </summary>
-    int mykey;
+    int litCount;
     /// <summary>
     /// lighton must exist before OnOpen or a tap uses it, and every entry starts false.
     /// </summary>
@@ -35,7 +35,7 @@ public class LockClickLight : LockBase
     /// </summary>
     public override void Btn_TriggerClick(int index)
     {
-        mykey = 0;
+        litCount = 0;
         
         // Index 0 flips 0, 1 and 3.
         if (index == 0)
@@ -175,19 +175,19 @@ public class LockClickLight : LockBase
         {
             if (m_Triggers[i].sprite == replaceSprites[1])
             {
-                mykey++;
+                litCount++;
             }
         }
-        // mykey equals the trigger count only when every trigger shows replaceSprites[1].
-        if (mykey == m_Triggers.Length)
+        // litCount equals the trigger count only when every trigger shows replaceSprites[1].
+        if (litCount == m_Triggers.Length)
             LockOpen();
     }
     /// <summary>
     /// replaceSprites needs at least two entries: index 0 for false and index 1 for true.
     /// </summary>
-    void ChangeColor(Image button,bool ischange)
+    void ChangeColor(Image button,bool isLit)
     {
-        if (!ischange)
+        if (!isLit)
         {
             button.sprite  = replaceSprites[0];
         }

@@ -155,11 +155,11 @@ public class LockClickLinkage : LockBase
     public void DragEnd(LockLinkageItem Item)
     {
         //水平方向位移大小
-        float rY = m_trans.anchoredPosition.x - m_regionPos.x;
+        float moveX = m_trans.anchoredPosition.x - m_regionPos.x;
         //竖直方向位移大小
-        float rX = m_trans.anchoredPosition.y - m_regionPos.y;
+        float moveY = m_trans.anchoredPosition.y - m_regionPos.y;
         /////if语句用来判断方块的拖拽方向
-        if (Mathf.Abs(rY) < 10 && Mathf.Abs(rX) >= 10)//垂直方向
+        if (Mathf.Abs(moveX) < 10 && Mathf.Abs(moveY) >= 10)//垂直方向
         {
             //如果当前方块为竖条，它的y位移之前的节点依次向下移动，替换当前点位置
             if (Item.m_Type == 2)//类型检索
@@ -167,11 +167,10 @@ public class LockClickLinkage : LockBase
                 //先操作ui位置
                 for (int i = 0; i < m_Triggers.Length - 1; i++)
                 {
-                    // DragEnd measures rY as the horizontal and rX as the vertical displacement
-                    // from the start. This branch handles a vertical drop: under 10 units across
-                    // and at least 10 up or down. For a type 2 block with n triggers, triggers 0
-                    // to n-3 take the next trigger's position and trigger n-2 takes the start
-                    // position. That start is read from m_regionPos before it is changed below.
+                    // This branch handles a vertical drop: under 10 units across and at least 10
+                    // up or down. For a type 2 block with n triggers, triggers 0 to n-3 take the
+                    // next trigger's position and trigger n-2 takes the start position. That start
+                    // is read from m_regionPos before it is changed below.
                     if (i != m_Triggers.Length - 2)
                         m_Triggers[i].GetComponent<RectTransform>().anchoredPosition = m_Triggers[i + 1].GetComponent<RectTransform>().anchoredPosition;
                     else
@@ -243,13 +242,13 @@ public class LockClickLinkage : LockBase
             }
             //y方向的移动大小
             int offsetY;
-            // Any drop of 10 units or more snaps a full cell. With m_GridSize 100, rX 40 gives
-            // Ceil(0.4) = 1 and rX -40 gives Floor(-0.4) = -1. DragMove's clamp already keeps rX
-            // within one cell.
-            if (rX > 0)
-                offsetY = Mathf.CeilToInt(rX / m_GridSize);
+            // Any drop of 10 units or more snaps a full cell. With m_GridSize 100, moveY 40
+            // gives Ceil(0.4) = 1 and moveY -40 gives Floor(-0.4) = -1. DragMove's clamp already
+            // keeps moveY within one cell.
+            if (moveY > 0)
+                offsetY = Mathf.CeilToInt(moveY / m_GridSize);
             else
-                offsetY = Mathf.FloorToInt(rX / m_GridSize);
+                offsetY = Mathf.FloorToInt(moveY / m_GridSize);
             if (offsetY >= 1)
                 offsetY = 1;
             // m_regionPos becomes the snapped position, so the block lands exactly on a cell.
@@ -275,7 +274,7 @@ public class LockClickLinkage : LockBase
                 m_CheckBoard[m_AllItems[i].m_PosX, m_AllItems[i].m_PosY] = 1;
             }
         }
-        else if (Mathf.Abs(rY) >= 10 && Mathf.Abs(rX) < 10)
+        else if (Mathf.Abs(moveX) >= 10 && Mathf.Abs(moveY) < 10)
         {
             //如果当前方块为竖条，它的y位移之前的节点依次向下移动，替换当前点位置
 
@@ -357,12 +356,12 @@ public class LockClickLinkage : LockBase
 
             //x方向的移动大小
             int offsetX;
-            // Same one-cell snap as in the vertical case; rightward movement, a positive rY,
+            // Same one-cell snap as in the vertical case; rightward movement, a positive moveX,
             // raises m_PosX.
-            if (rY > 0)
-                offsetX = Mathf.CeilToInt(rY / m_GridSize);
+            if (moveX > 0)
+                offsetX = Mathf.CeilToInt(moveX / m_GridSize);
             else
-                offsetX = Mathf.FloorToInt(rY / m_GridSize);
+                offsetX = Mathf.FloorToInt(moveX / m_GridSize);
             if (offsetX >= 1)
                 offsetX = 1;
             m_regionPos.x += offsetX * m_GridSize;

@@ -10,12 +10,12 @@ public class LockClickStar : LockBase
     int endNumber;
     int ordertrue;
     int nextFrame = 1;
-    bool isWrong;
+    bool isPlaying;
     public Image startBtn;
 
     public void StarGameInit()
     {  
-        if (!isWrong)
+        if (!isPlaying)
         {
             startBtn.raycastTarget = false;
             for (int i = 0; i < 5; i++)
@@ -27,7 +27,7 @@ public class LockClickStar : LockBase
             change.sprite = SpriteFrames[0];
             ordertrue = 0;
             nextFrame = 1;
-            isWrong = true;
+            isPlaying = true;
         }
        
     }
@@ -81,7 +81,7 @@ public class LockClickStar : LockBase
                     m_Triggers[i].raycastTarget = false;
                 }
                 startBtn.raycastTarget = true;
-                isWrong = false;
+                isPlaying = false;
                 endNumber = 0;
                 change.Hide();
             }

@@ -7,7 +7,7 @@ public class LockExchangeSprite : LockBase
     Vector2 beforePosition;
     int Beforeindex;
     Vector2 NullPosition;
-    int isChange;
+    int clickCount;
     int BeforeKey;
     int MidKey;
     float value =0.6f;
@@ -29,9 +29,9 @@ public class LockExchangeSprite : LockBase
         grey2.b = value;
         grey2.a = 1;
 
-        isChange++;
+        clickCount++;
         
-        if (isChange % 2 == 1)
+        if (clickCount % 2 == 1)
         {
             
             m_Triggers[index].GetComponent<Image>().color = grey2;
@@ -41,7 +41,7 @@ public class LockExchangeSprite : LockBase
            
 
         }
-        else if (isChange % 2 == 0)
+        else if (clickCount % 2 == 0)
         {
 
             m_Triggers[Beforeindex].GetComponent<Image>().color = Color.white;

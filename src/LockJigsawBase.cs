@@ -14,7 +14,7 @@ public class LockJigsawBase : LockBase
         {
             m_Triggers[i].GetComponent<LockJigsawDragItem>().Init(this);
         }
-        for(int i = 0; i < 7; i++)
+        for(int i = 0; i < beginPos.Length; i++)
         {
             beginPos[i] = m_Triggers[i].rectTransform.position;
         }
@@ -36,8 +36,8 @@ public class LockJigsawBase : LockBase
     public void DragEnd(LockJigsawDragItem Item)
     {
         //判断是否到达目标位置
-        Vector2 nowVector2_1 = (Vector2)m_DragItemTrans.anchoredPosition - Item.m_TargetPos;
-        if (Mathf.Abs(nowVector2_1.x) <= m_Tolerance && Mathf.Abs(nowVector2_1.y) <= m_Tolerance)
+        Vector2 offset = m_DragItemTrans.anchoredPosition - Item.m_TargetPos;
+        if (Mathf.Abs(offset.x) <= m_Tolerance && Mathf.Abs(offset.y) <= m_Tolerance)
         {
             Item.isTruePos = true;
             for (int i = 0; i < m_Triggers.Length; i++)

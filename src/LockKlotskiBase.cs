@@ -145,29 +145,29 @@ public class LockKlotskiBase : LockBase
     {
         if (Item.m_MoveType == 0)
         {
-            float num = m_trans.anchoredPosition.x - m_regionPos.x;
-            if (Mathf.Abs(num) < 10)
+            float move = m_trans.anchoredPosition.x - m_regionPos.x;
+            if (Mathf.Abs(move) < 10)
             {
                 m_trans.anchoredPosition = m_regionPos;
                 return;
             }
-            int temp = 0;
-            if (num > 0)
+            int cells = 0;
+            if (move > 0)
             {
-                temp = Mathf.CeilToInt(num / m_GridSize);
+                cells = Mathf.CeilToInt(move / m_GridSize);
             }
             else
             {
-                temp = Mathf.FloorToInt(num / m_GridSize);
+                cells = Mathf.FloorToInt(move / m_GridSize);
             }
-            m_regionPos.x += temp * m_GridSize;
+            m_regionPos.x += cells * m_GridSize;
             m_trans.anchoredPosition = m_regionPos;
             for (int i = 0; i < Item.m_SizeX; i++)
             {
                 for (int k = 0; k < Item.m_SizeY; k++)
                     m_CheckBoard[Item.m_PosX + i, Item.m_PosY + k] = 0;
             }
-            Item.m_PosX += temp;
+            Item.m_PosX += cells;
             for (int i = 0; i < Item.m_SizeX; i++)
             {
                 for (int k = 0; k < Item.m_SizeY; k++)
@@ -178,29 +178,29 @@ public class LockKlotskiBase : LockBase
 
         else if (Item.m_MoveType == 1)
         {
-            float num = m_trans.anchoredPosition.y - m_regionPos.y;
-            if (Mathf.Abs(num) < 10)
+            float move = m_trans.anchoredPosition.y - m_regionPos.y;
+            if (Mathf.Abs(move) < 10)
             {
                 m_trans.anchoredPosition = m_regionPos;
                 return;
             }
-            int temp = 0;
-            if (num > 0)
+            int cells = 0;
+            if (move > 0)
             {
-                temp = Mathf.CeilToInt(num / m_GridSize);
+                cells = Mathf.CeilToInt(move / m_GridSize);
             }
             else
             {
-                temp = Mathf.FloorToInt(num / m_GridSize);
+                cells = Mathf.FloorToInt(move / m_GridSize);
             }
-            m_regionPos.y += temp * m_GridSize;
+            m_regionPos.y += cells * m_GridSize;
             m_trans.anchoredPosition = m_regionPos;
             for (int i = 0; i < Item.m_SizeY; i++)
             {
                 for (int k = 0; k < Item.m_SizeX; k++)
                     m_CheckBoard[Item.m_PosX + k, Item.m_PosY + i] = 0;
             }
-            Item.m_PosY -= temp;
+            Item.m_PosY -= cells;
             for (int i = 0; i < Item.m_SizeY; i++)
             {
                 for (int k = 0; k < Item.m_SizeX; k++)
@@ -210,52 +210,52 @@ public class LockKlotskiBase : LockBase
         }
         else if(Item.m_MoveType == 2)
         {
-            float num_x = m_trans.anchoredPosition.x - m_regionPos.x;
-            float num_y = m_trans.anchoredPosition.y - m_regionPos.y;
-            if(Mathf.Abs(num_x) < 10 && Mathf.Abs(num_y) >= 10)
+            float moveX = m_trans.anchoredPosition.x - m_regionPos.x;
+            float moveY = m_trans.anchoredPosition.y - m_regionPos.y;
+            if(Mathf.Abs(moveX) < 10 && Mathf.Abs(moveY) >= 10)
             {
-                int temp_y = 0;
-                if (num_y > 0)
+                int cellsY = 0;
+                if (moveY > 0)
                 {
-                    temp_y = Mathf.CeilToInt(num_y / m_GridSize);
+                    cellsY = Mathf.CeilToInt(moveY / m_GridSize);
                 }
                 else
                 {
-                    temp_y = Mathf.FloorToInt(num_y / m_GridSize);
+                    cellsY = Mathf.FloorToInt(moveY / m_GridSize);
                 }
-                m_regionPos.y += temp_y * m_GridSize;
+                m_regionPos.y += cellsY * m_GridSize;
                 m_trans.anchoredPosition = m_regionPos;
                 for (int i = 0; i < Item.m_SizeY; i++)
                 {
                     for (int k = 0; k < Item.m_SizeX; k++)
                         m_CheckBoard[Item.m_PosX + k, Item.m_PosY + i] = 0;
                 }
-                Item.m_PosY -= temp_y;
+                Item.m_PosY -= cellsY;
                 for (int i = 0; i < Item.m_SizeY; i++)
                 {
                     for (int k = 0; k < Item.m_SizeX; k++)
                         m_CheckBoard[Item.m_PosX + k, Item.m_PosY + i] = 1;
                 }
             }
-            else if(Mathf.Abs(num_x) >= 10 && Mathf.Abs(num_y) < 10)
+            else if(Mathf.Abs(moveX) >= 10 && Mathf.Abs(moveY) < 10)
             {
-                int temp_x = 0;
-                if (num_x > 0)
+                int cellsX = 0;
+                if (moveX > 0)
                 {
-                    temp_x = Mathf.CeilToInt(num_x / m_GridSize);
+                    cellsX = Mathf.CeilToInt(moveX / m_GridSize);
                 }
                 else
                 {
-                    temp_x = Mathf.FloorToInt(num_x / m_GridSize);
+                    cellsX = Mathf.FloorToInt(moveX / m_GridSize);
                 }
-                m_regionPos.x += temp_x * m_GridSize;
+                m_regionPos.x += cellsX * m_GridSize;
                 m_trans.anchoredPosition = m_regionPos;
                 for (int i = 0; i < Item.m_SizeX; i++)
                 {
                     for (int k = 0; k < Item.m_SizeY; k++)
                         m_CheckBoard[Item.m_PosX + i, Item.m_PosY + k] = 0;
                 }
-                Item.m_PosX += temp_x;
+                Item.m_PosX += cellsX;
                 for (int i = 0; i < Item.m_SizeX; i++)
                 {
                     for (int k = 0; k < Item.m_SizeY; k++)

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class LockMoveWood : LockBase
 {
-    private int isChange = 0;
+    private int clickCount = 0;
     private int BeforeKey;
     private Transform moveObject;
     private Transform moveSonObject;
@@ -25,8 +25,8 @@ public class LockMoveWood : LockBase
         grey2.a = 1f;
 
 
-        isChange++;
-        if (isChange % 2 == 1)
+        clickCount++;
+        if (clickCount % 2 == 1)
         {
             moveObject = null;
             if (m_Triggers[index].transform.childCount != 0)
@@ -40,7 +40,7 @@ public class LockMoveWood : LockBase
             BeforeKey = index;
 
         }
-        else if (isChange % 2 == 0)
+        else if (clickCount % 2 == 0)
         {
             if (moveObject == null)
             {

@@ -19,13 +19,13 @@ public class LockRotateSafe : LockBase
         if (index == 0)
         {
             m_MyKey += index;
-            clickright++;
+            clickleft++;
             m_Trans.DORotate(new Vector3(0, 0, m_Power), 0.1f, RotateMode.LocalAxisAdd);
         }
         else if (index == 1)
         {
             m_MyKey += index;
-            clickleft++;
+            clickright++;
             m_Trans.DORotate(new Vector3(0, 0, -m_Power), 0.1f, RotateMode.LocalAxisAdd);
         }
 

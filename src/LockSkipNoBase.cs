@@ -9,8 +9,8 @@ public class LockSkipNoBase : MonoBehaviour
     public int m_Num = 2;
     public void SkipButtonClick()
     {
-        int _limit = (int)Mediator.GetValue("coin");
-        if (_limit >= m_Num)
+        int coin = (int)Mediator.GetValue("coin");
+        if (coin >= m_Num)
         {
             Mediator.SendMassage("addCoin", -m_Num);
             skipButton.SetActive(false);

@@ -11,9 +11,9 @@ public class SendMassage : MonoBehaviour
 
     public void SendString(string massage)
     {
-        string massage1 = massage.Split(',')[0];
-        string massage2 = massage.Split(',')[1];
-        Mediator.SendMassage(massage1, massage2);
+        string notify = massage.Split(',')[0];
+        string args = massage.Split(',')[1];
+        Mediator.SendMassage(notify, args);
     }
     /// <summary>
     /// For "openPart,3" this sends "openPart" with the int 3; with no comma, index 1 is out of
@@ -21,9 +21,9 @@ public class SendMassage : MonoBehaviour
     /// </summary>
     public void SendInt(string massage)
     {
-        string massage1 = massage.Split(',')[0];
-        int massage2 = int.Parse(massage.Split(',')[1]);
-        Mediator.SendMassage(massage1, massage2);
+        string notify = massage.Split(',')[0];
+        int args = int.Parse(massage.Split(',')[1]);
+        Mediator.SendMassage(notify, args);
     }
 
     public void SendMassag(string massage)
